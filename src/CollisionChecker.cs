@@ -1,5 +1,3 @@
-using Facebook.Unity;
-using PaintIn3D;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
