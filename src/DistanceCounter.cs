@@ -31,7 +31,7 @@ public class DistanceCounter : MonoBehaviour
         StartCoroutine("counter");
 
         if (!PlayerPrefs.HasKey("HighScore"))
-            PlayerPrefs.SetInt("HighrScore", 0);
+            PlayerPrefs.SetInt("HighScore", 0);
         HighScore = PlayerPrefs.GetInt("HighScore");
         // Lets the beat-the-best bonus be paid again in this run.
         chk = false;

@@ -86,8 +86,17 @@ public class LevelGenerator : MonoBehaviour
             Tile0.transform.Translate(Vector3.down * Time.deltaTime *downSpeed);
             Tile1.transform.Translate(Vector3.down * Time.deltaTime *downSpeed);
             Tile2.transform.Translate(Vector3.down * Time.deltaTime *downSpeed);
-            
-            
+            // A tile that has fallen one tile spacing (7000) below Tile0's start goes back on top,
+            // 7000 above LastTile, with a new hurdle.
+            foreach (GameObject tile in new[] { Tile0, Tile1, Tile2 })
+            {
+                if (tile.transform.localPosition.y <= 2165 - 7000)
+                {
+                    tile.transform.localPosition = LastTile.localPosition + new Vector3(0, 7000, 0);
+                    ChangeInternalHurdle(tile);
+                    LastTile = tile.transform;
+                }
+            }
         }
     }
     void ReadFile()

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -24,4 +25,36 @@ public abstract class EngineTest
         go.transform.SetParent(parent ?? Host.Inactive("Scene").transform, false);
         return go;
     }
+}
+
+/// <summary>Runs the start program's scenes: the splash, then the game scene one second later.</summary>
+public abstract class GameTest : EngineTest
+{
+    protected static CollisionChecker Kite => GameScenes.kite;
+    protected static DistanceCounter Dc => GameScenes.dc;
+    protected static LevelGenerator Lg => GameScenes.lg;
+
+    protected static void Play(bool free = false)
+    {
+        GameScenes.Register(free);
+        Host.StartFirstScene();
+        Host.Run(1.05f);
+    }
+
+    /// <summary>A contact of the kite with other, as the physics engine would report it.</summary>
+    protected static void Touch(GameObject other, string contact = "OnTriggerEnter2D") =>
+        Kite.gameObject.SendMessage(contact, other.GetComponent<Collider2D>());
+
+    /// <summary>A pickup placed on the level, tagged as its kind.</summary>
+    protected static GameObject Pickup(string tag)
+    {
+        GameObject go = new GameObject(tag) { tag = tag };
+        go.AddComponent<Collider2D>();
+        go.transform.SetParent(Lg.ParentPatch.transform, false);
+        go.transform.localPosition = new Vector3(0, 400, 0);
+        return go;
+    }
+
+    /// <summary>The i-th of the level's built objects that still stand.</summary>
+    protected static GameObject Hurdle(int i) => Lg.generatedHurdles.Cast<GameObject>().Where(h => h).ElementAt(i);
 }
