@@ -83,7 +83,7 @@ public class Level_Design : MonoBehaviour
 
         PlayerPrefs.Save();
 
-        Level_Number = PlayerPrefs.GetInt("currentlevel");
+        Level_Number = PlayerPrefs.GetInt("current_level");
     }
 
     void Start()

@@ -26,6 +26,8 @@ public class MyShare : MonoBehaviour
 
     public void TakeSC()
     {
+        AudioSource.PlayClipAtPoint(camShutter, Camera.main.transform.position, .45f);
+        StartCoroutine(CapturingSS());
     }
 
     public IEnumerator CapturingSS()

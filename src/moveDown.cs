@@ -34,7 +34,6 @@ public class moveDown : MonoBehaviour
         ChangeImage();
         // Starts 1200 above orginalYVal each time the panel is enabled.
         GetComponent<RectTransform>().anchoredPosition = new Vector3(0, orginalYVal + 1200, 0);
-        easyCounter = 0; mediumCounter = 0; hardCounter = 0;
         hardCodeSequence = false;
         downSpeed = 650;
 

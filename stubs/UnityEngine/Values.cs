@@ -63,10 +63,10 @@ namespace UnityEngine
         public static Color yellow => new Color(1, 1, 0, 1);
     }
 
+    // Nothing reads a rectangle's values here: the blank screen has no pixels to pick from.
     public struct Rect
     {
-        public float x, y, width, height;
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Rect(float x, float y, float width, float height) { }
     }
 
     public static class Mathf

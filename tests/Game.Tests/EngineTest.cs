@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -16,15 +17,35 @@ public abstract class EngineTest
         Host.Reset();
         PlayerPrefs.DeleteAll();
         Console.SetOut(output);
+        Marker.all.Clear();
+        // The game's own statics, as a fresh run has them.
+        CollisionChecker.killed = TutorialController.StopTut = false;
+    }
+
+    /// <summary>A prefab made in code, marked so that its instances can be found.</summary>
+    protected static GameObject Prefab(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(Host.Prefabs, false);
+        go.AddComponent<Marker>();
+        return go;
     }
 
     /// <summary>A GameObject built inactive, as a scene holds it until it is loaded.</summary>
-    protected static GameObject Make(string name, Transform parent = null)
+    protected static GameObject Make(string name, Transform parent = null, bool rect = false)
     {
-        GameObject go = new GameObject(name);
+        GameObject go = rect ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
         go.transform.SetParent(parent ?? Host.Inactive("Scene").transform, false);
         return go;
     }
+}
+
+/// <summary>Put on a prefab: records each instance as it wakes.</summary>
+public class Marker : MonoBehaviour
+{
+    public static readonly List<Marker> all = new List<Marker>();
+
+    void Awake() => all.Add(this);
 }
 
 /// <summary>Runs the start program's scenes: the splash, then the game scene one second later.</summary>

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -384,5 +385,46 @@ public class KiteGameTests : GameTest
         Assert.True(hurdle.activeSelf);
         activator.SendMessage("OnTriggerEnter2D", Kite.transform.GetChild(1).GetComponent<Collider2D>());
         Assert.False(hurdle.activeSelf);
+    }
+
+    [Fact]
+    public void K12_ScreenshotIsSavedShownAndShared()
+    {
+        Host.SetScreen(8, 6);
+        PlayerPrefs.SetInt("HighScore", 321);
+        Play();
+        MyShare ms = GameScenes.gc.GetComponent<MyShare>();
+        string dir = Path.GetFullPath(Application.persistentDataPath), file = Path.Combine(dir, "..", "SavedScreen.png");
+        File.Delete(file);
+
+        ms.TakeSC();
+        Host.Frame();
+        Assert.Contains("PlayClipAtPoint CamShutter", output.ToString());
+        BigGustave.Png png = BigGustave.Png.Open(File.ReadAllBytes(file));
+        Assert.Equal((8, 6), (png.Width, png.Height));
+        Assert.NotNull(ms.iconn.sprite);
+
+        ms.iconn.transform.localScale = Vector3.one;
+        ms.cap();
+        Assert.Equal((7.5f, 10.25f, 1f), (ms.iconn.transform.localScale.x, ms.iconn.transform.localScale.y, ms.iconn.transform.localScale.z));
+        UnityEngine.UI.Image parent = ms.iconn.transform.parent.GetComponent<UnityEngine.UI.Image>();
+        Host.Run(0.7f);
+        Assert.True(ms.iconn.color.a < 1);
+        Assert.Equal(1, parent.color.a);
+        Host.Run(0.1f);
+        Assert.True(parent.color.a < 1);
+
+        int mark = output.ToString().Length;
+        ms.ShareSS();
+        ms.ShareSS2();
+        string shared = output.ToString().Substring(mark);
+        Assert.Contains("I reached \t" + Dc.a + "\t", shared);
+        Assert.Contains("My best score\t 321", shared);
+        Assert.Contains("file=" + Application.persistentDataPath + "/../SavedScreen.png", shared);
+        Assert.Contains("Share title=Challenge text=I reached \t321\t", shared);
+
+        Assert.Equal(dir + "/../SavedScreen.png", ms.GetAndroidFriendlyFilesPath());
+        Assert.True(Directory.Exists(ms.GetAndroidFriendlyCachePath()));
+        Assert.Equal(dir, Path.GetFullPath(Path.Combine(ms.GetAndroidFriendlyCachePath(), "..", "files")));
     }
 }
