@@ -20,6 +20,14 @@ public static class GameScenes
         Host.AddScene("Game", () => Game(free));
     }
 
+    // Scene objects wake only once the whole scene is built, as a loaded scene's do.
+    static GameObject Root(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+
     static GameObject Child(string name, GameObject parent, bool rect = false)
     {
         GameObject go = rect ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
@@ -46,12 +54,12 @@ public static class GameScenes
 
     static void Game(bool free)
     {
-        GameObject cam = Host.Inactive("Main Camera");
+        GameObject cam = Root("Main Camera");
         cam.AddComponent<Camera>();
         cam.transform.localPosition = new Vector3(0, 0, -10);
 
         // The GameController object: HUD, music, revive dialog and game-over panel, and MyShare.
-        GameObject control = Host.Inactive("GameController");
+        GameObject control = Root("GameController");
         gc = control.AddComponent<GameController>();
         gc.music = control.AddComponent<AudioSource>();
         gc.musics = new[] { "Music1", "Music2", "Music3" }.Select(n => new AudioClip { name = n }).ToArray();
@@ -68,7 +76,7 @@ public static class GameScenes
         share.iconn = Tween<Image>(Child("ScreenshotIcon", frame, true), DOTweenAnimation.AnimationType.Fade);
 
         // The gameplay root: the score, the kite and the level generator.
-        GameObject play = Host.Inactive("GamePlay");
+        GameObject play = Root("GamePlay");
         gc.gamePlay = play;
         gc.dc = dc = play.AddComponent<DistanceCounter>();
         dc.gc = gc;

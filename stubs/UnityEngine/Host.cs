@@ -36,13 +36,17 @@ namespace UnityEngine
         static GameObject prefabRoot;
 
         /// <summary>Parent of the prefabs made in code: inactive, outside every scene.</summary>
-        public static Transform Prefabs => (prefabRoot ??= Inactive("Prefabs")).transform;
-
-        public static GameObject Inactive(string name)
+        public static Transform Prefabs
         {
-            GameObject go = new GameObject(name);
-            go.SetActive(false);
-            return go;
+            get
+            {
+                if (prefabRoot == null)
+                {
+                    prefabRoot = new GameObject("Prefabs");
+                    prefabRoot.SetActive(false);
+                }
+                return prefabRoot.transform;
+            }
         }
 
         public static void AddScene(string name, Action build) => scenes.Add((name, build));

@@ -35,7 +35,12 @@ public abstract class EngineTest
     protected static GameObject Make(string name, Transform parent = null, bool rect = false)
     {
         GameObject go = rect ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
-        go.transform.SetParent(parent ?? Host.Inactive("Scene").transform, false);
+        if (parent == null)
+        {
+            parent = new GameObject("Scene").transform;
+            parent.gameObject.SetActive(false);
+        }
+        go.transform.SetParent(parent, false);
         return go;
     }
 }
