@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -202,7 +201,7 @@ namespace UnityEngine
 
         internal void Deactivate()
         {
-            Host.routines.RemoveAll(r => r.owner == this);
+            StopAllCoroutines();
             if (enabled && awoken)
                 Host.Call(this, "OnDisable", null);
         }
@@ -214,11 +213,7 @@ namespace UnityEngine
             Host.invokes.Add(new Host.Routine { owner = this, name = methodName, resumeAt = Host.now + time, repeat = repeatRate });
         }
 
-        public void StartCoroutine(string methodName)
-        {
-            MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Host.Start(this, methodName, (IEnumerator)m.Invoke(this, null));
-        }
+        public void StartCoroutine(string methodName) => Host.Start(this, methodName, (IEnumerator)Host.Call(this, methodName, null));
 
         public void StartCoroutine(IEnumerator routine) => Host.Start(this, null, routine);
 
