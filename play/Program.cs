@@ -6,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// The start: plays the engine's part for the kite game. Usage: [seconds] [free]. Runs the splash
 /// and game scenes for the given seconds of game time (default 20), in endless mode with "free",
-/// then prints the stage shown, the score text and the stored high score and diamonds.
+/// then prints the stage shown, the score text and the stored high score and diamonds, or the
+/// scene's name if the splash still shows.
 /// </summary>
 public static class Program
 {
@@ -17,7 +18,9 @@ public static class Program
         GameScenes.Register(free);
         Host.StartFirstScene();
         Host.Run(seconds);
-        Console.WriteLine("stage " + GameScenes.lg.stageNumber.text + ", score " + GameScenes.dc.Dist.text
+        if (GameScenes.lg == null)
+            Console.WriteLine("scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + " still shows");
+        else Console.WriteLine("stage " + GameScenes.lg.stageNumber.text + ", score " + GameScenes.dc.Dist.text
             + ", HighScore " + PlayerPrefs.GetInt("HighScore") + ", diamond " + PlayerPrefs.GetInt("diamond"));
     }
 }
