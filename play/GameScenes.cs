@@ -21,14 +21,14 @@ public static class GameScenes
     }
 
     // Scene objects wake only once the whole scene is built, as a loaded scene's do.
-    static GameObject Root(string name)
+    public static GameObject Root(string name)
     {
         GameObject go = new GameObject(name);
         go.SetActive(false);
         return go;
     }
 
-    static GameObject Child(string name, GameObject parent, bool rect = false)
+    public static GameObject Child(string name, GameObject parent, bool rect = false)
     {
         GameObject go = rect ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
         go.transform.SetParent(parent.transform, false);

@@ -138,7 +138,10 @@ namespace UnityEngine
             }
         }
 
-        static MonoBehaviour[] Running() => objects.Where(o => o.live).SelectMany(o => o.comps.OfType<MonoBehaviour>()).ToArray();
+        static MonoBehaviour[] Running() => Live<MonoBehaviour>().ToArray();
+
+        /// <summary>The components of type T on the objects that are active in their hierarchy.</summary>
+        internal static IEnumerable<T> Live<T>() => objects.Where(o => o.live).SelectMany(o => o.comps.OfType<T>());
         static bool Runs(MonoBehaviour mb) => mb && mb.enabled && mb.gameObject.live;
 
         internal static void Start(MonoBehaviour owner, string name, IEnumerator body)

@@ -66,7 +66,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => Host.objects.Where(o => o.live).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled);
+        public static Camera main => Host.Live<Camera>().FirstOrDefault(c => c.enabled);
 
         // Looks along +z from the camera's position with a 60 degree vertical field of view.
         public Ray ScreenPointToRay(Vector3 pos)
@@ -104,7 +104,7 @@ namespace UnityEngine
         {
             hitInfo = default;
             float best = float.MaxValue;
-            foreach (BoxCollider box in Host.objects.Where(o => o.live).SelectMany(o => o.comps.OfType<BoxCollider>()).Where(b => b.enabled))
+            foreach (BoxCollider box in Host.Live<BoxCollider>().Where(b => b.enabled))
             {
                 float[] o = A(ray.origin), d = A(ray.direction), c = A(box.transform.position), h = A(box.size * 0.5f);
                 float near = float.MinValue, far = float.MaxValue;

@@ -32,17 +32,8 @@ public abstract class EngineTest
     }
 
     /// <summary>A GameObject built inactive, as a scene holds it until it is loaded.</summary>
-    protected static GameObject Make(string name, Transform parent = null, bool rect = false)
-    {
-        GameObject go = rect ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
-        if (parent == null)
-        {
-            parent = new GameObject("Scene").transform;
-            parent.gameObject.SetActive(false);
-        }
-        go.transform.SetParent(parent, false);
-        return go;
-    }
+    protected static GameObject Make(string name, Transform parent = null, bool rect = false) =>
+        GameScenes.Child(name, parent == null ? GameScenes.Root("Scene") : parent.gameObject, rect);
 }
 
 /// <summary>Put on a prefab: records each instance as it wakes.</summary>
