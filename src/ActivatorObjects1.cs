@@ -20,7 +20,7 @@ public class ActivatorObjects1 : MonoBehaviour {
                 inImgs[i].SetActive(true);
             }
         }
-        else if (rct.position.y > 2775 && inImgs[0].activeInHierarchy)
+        else if (rct.position.y > 3075 && inImgs[0].activeInHierarchy)
         {
             for (int i = 0; i < inImgs.Length; i++)
             {

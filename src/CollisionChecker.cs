@@ -463,6 +463,8 @@ void OnTriggerStay2D(Collider2D col)
             pwr.localScale -= new Vector3(0.1f, 0.1f, 0.1f);
             yield return new WaitForSeconds(Time.deltaTime);
         }
+        // The last step can pass zero, so the scale is set to exactly zero.
+        pwr.localScale = Vector3.zero;
 
         
     }

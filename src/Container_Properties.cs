@@ -113,12 +113,12 @@ public class Container_Properties : MonoBehaviour
             else if (z_ && x_)
             {
                 z_Val += 3.7f;
-                // After three breakables, the second row restarts at spawner z + 8 with x set to
-                // world 2.0, not offset from the spawner.
+                // After three breakables, the second row restarts at spawner z + 8 and spawner
+                // x + 2.0.
                 if (i == 2)
                 {
                     z_Val = 8;
-                    x_Val = 2.0f;
+                    x_Val = gameObject.transform.position.x + 2.0f;
                     z_Val = gameObject.transform.position.z + z_Val;
                 }
             }
@@ -146,6 +146,7 @@ public class Container_Properties : MonoBehaviour
         }
         catch (System.Exception e)
         {
+            Debug.LogException(e);
         }
 
         // Each pickup steps 2 forward before it is placed, so the first sits 2 past the lane's z.
@@ -175,6 +176,7 @@ public class Container_Properties : MonoBehaviour
         }
         catch (System.Exception e)
         {
+            Debug.LogException(e);
         }
         if (PickUp_Object)
             PickUp_Object.transform.position = new Vector3(x_Val, y_Val, z_Val);

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class DelegateRegister2 : MonoBehaviour {
 
-    // Use this for initialization
-    void Start () {
+    // Subscribes on each enable, so a register that was disabled runs again once re-enabled.
+    void OnEnable () {
         // caller2 then runs whenever DelegateTest fires OBP.
         DelegateTest.OBP += caller2;
     }

@@ -18,6 +18,6 @@ public class DelegateTest : MonoBehaviour {
     public void CallDelegate()
     {
         // Runs every handler added by the register scripts, in subscription order.
-        OBP();
+        OBP?.Invoke();
     }
 }

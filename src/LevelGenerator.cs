@@ -52,10 +52,10 @@ public class LevelGenerator : MonoBehaviour
             Tile0.transform.localPosition = new Vector3(0, 2165, 0);
             Tile1.transform.localPosition = new Vector3(0, 9165, 0);
             Tile2.transform.localPosition = new Vector3(0, 16165, 0);
+            freemodCounter = 0;
             ChangeInternalHurdle(Tile0);
             ChangeInternalHurdle(Tile1);
             ChangeInternalHurdle(Tile2);
-            freemodCounter = 0;
             stageNumber.gameObject.SetActive(false);
             LastTile = Tile2.transform;
             ParentPatch.SetActive(false);
@@ -74,7 +74,7 @@ public class LevelGenerator : MonoBehaviour
             else
             {
                 downSpeed = (int)Mathf.Lerp(downSpeed, 0, Time.deltaTime* .85f);
-                ParentPatch.transform.Translate(Vector3.down * Time.fixedDeltaTime * downSpeed);
+                ParentPatch.transform.Translate(Vector3.down * Time.deltaTime * downSpeed);
             }
         }
         else

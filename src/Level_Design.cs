@@ -396,6 +396,10 @@ public class Level_Design : MonoBehaviour
 
                         containerName[j] = temCharArr;
                         line1[j] = temCharArr;
+                        // Re-read so the SP check below sees the name with the pickup suffix
+                        // removed.
+                        charArray = line1[j].Trim().ToCharArray();
+                        chLen = charArray.Length;
                     }
                     else if (chLen > 7 && charArray[chLen - 7].ToString().Equals("&"))
                     {
@@ -594,8 +598,7 @@ public class Level_Design : MonoBehaviour
                     // Only these four breakable names get a component; their value is passed as 0.
                     if (gi.breakAble_Name.Equals("Dru") || gi.breakAble_Name.Equals("Brl") || gi.breakAble_Name.Equals("Box") || gi.breakAble_Name.Equals("Bar"))
                     {
-                        con.AddComponent<Container_Properties>();
-                        con.GetComponent<Container_Properties>().Set_Value(gi.breakAble_Pos, gi.breakAble_Name, 0);
+                        con.AddComponent<Container_Properties>().Set_Value(gi.breakAble_Pos, gi.breakAble_Name, 0);
                     }
                 }
             }

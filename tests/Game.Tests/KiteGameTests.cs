@@ -87,8 +87,8 @@ public class KiteGameTests : GameTest
         Assert.Same(Lg.Tile0.transform, Lg.LastTile);
         Assert.InRange(Lg.Tile0.transform.localPosition.y - Lg.Tile2.transform.localPosition.y, 6999, 7001);
         Assert.Equal(1, Lg.Tile0.transform.childCount);
-        // OnEnable sets the sequence back to its start once the three tiles are filled.
-        Assert.StartsWith("Easy", Lg.Tile0.transform.GetChild(0).name);
+        // The refill takes the sequence's next entry, sqnc[3].
+        Assert.StartsWith("Medium", Lg.Tile0.transform.GetChild(0).name);
     }
 
     [Fact]

@@ -124,6 +124,7 @@ public class PanelTests : EngineTest
         Assert.True(ShownAt(rct, bucket.inImgs, 50));
         Assert.Equal(bucket.Bucket.localPosition.x - 30, bucket.wedge.localPosition.x);
         Assert.Equal((2f, 3f), (bucket.wedge.localPosition.y, bucket.wedge.localPosition.z));
+        Assert.True(ShownAt(rct, activator.inImgs, 2900));
         Assert.False(ShownAt(rct, activator.inImgs, 4000));
         Assert.DoesNotContain(balloons.inImgs.Concat(birds.inImgs), g => g.activeSelf);
     }

@@ -47,12 +47,12 @@ public class SceneComponentTests : EngineTest
     }
 
     [Fact]
-    public void C10_DelegateRunsBothRegistersInOrderUntilOneIsDisabled()
+    public void C10_DelegateRunsTheEnabledRegistersInOrder()
     {
         GameObject go = new GameObject("Delegates");
         DelegateTest test = go.AddComponent<DelegateTest>();
         DelegateRegister first = go.AddComponent<DelegateRegister>();
-        go.AddComponent<DelegateRegister2>();
+        DelegateRegister2 second = go.AddComponent<DelegateRegister2>();
         Host.Frame();
 
         test.CallDelegate();
@@ -61,6 +61,12 @@ public class SceneComponentTests : EngineTest
         first.enabled = false;
         test.CallDelegate();
         Assert.Equal("called from delegate2\n", output.ToString().Replace("\r", ""));
+        output.GetStringBuilder().Clear();
+        first.enabled = true;
+        test.CallDelegate();
+        Assert.Equal("called from delegate2\ncalled from delegate1\n", output.ToString().Replace("\r", ""));
+        first.enabled = second.enabled = false;
+        test.CallDelegate();
     }
 
     string[] Lines() => output.ToString().Replace("\r", "").Split('\n', System.StringSplitOptions.RemoveEmptyEntries);

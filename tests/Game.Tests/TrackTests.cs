@@ -64,7 +64,7 @@ public class TrackTests : EngineTest
         spawner2.transform.position = new Vector3(10, 0, 50);
         spawner2.AddComponent<Container_Properties>().Set_Value("LR", "Brl", 5);
         float[] row = { 58, 61.7f, 65.4f };
-        Assert.Equal(row.Select(z => new Vector3(8, 0.1f, z)).Concat(row.Select(z => new Vector3(2, 0.1f, z))), Placed("Brl"), new Tolerance());
+        Assert.Equal(row.Select(z => new Vector3(8, 0.1f, z)).Concat(row.Select(z => new Vector3(12, 0.1f, z))), Placed("Brl"), new Tolerance());
         Host.Run(0.95f);
         Assert.NotNull(spawner.GetComponent<Container_Properties>());
         Host.Run(0.1f);
