@@ -34,7 +34,7 @@ public class BucketCont : MonoBehaviour {
                 inImgs[i].SetActive(true);
                 // Reset position and rotation, undoing movement from the previous showing.
                 inImgs[i].transform.localPosition = pos[i];
-                inImgs[i].transform.localRotation = Quaternion.Euler(Vector3.zero);
+                inImgs[i].transform.localRotation = Quaternion.identity;
 
             }
             // chk limits the bucket move to once per showing; it is cleared when the group hides.

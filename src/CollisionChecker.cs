@@ -69,7 +69,7 @@ public class CollisionChecker : MonoBehaviour
         {
             // The power pickup's collider is the CircleCollider2D on pwr, cached after the first
             // enable.
-            bx = ((Transform)pwr).gameObject.GetComponent<CircleCollider2D>();
+            bx = pwr.gameObject.GetComponent<CircleCollider2D>();
         }
 
         bx.enabled = false;
@@ -168,11 +168,10 @@ public class CollisionChecker : MonoBehaviour
         }
         else if (other.gameObject.tag == "br" && !lg.Freemod)
         {
-            var eventName = "StageCleared";
-            var eventParams = new System.Collections.Generic.Dictionary<string, object>();
+            var eventParams = new Dictionary<string, object>();
             eventParams.Add("level", PlayerPrefs.GetInt("currentlevelshow"));
             eventParams.Add("deaths", PlayerPrefs.GetInt("death"));
-            UnityEngine.Analytics.Analytics.CustomEvent(eventName, eventParams);
+            UnityEngine.Analytics.Analytics.CustomEvent("StageCleared", eventParams);
 
             PlayerPrefs.SetInt("death", 0);
             // At most one kite unlocks per clear, and each flag, once set, keeps that kite from

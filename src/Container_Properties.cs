@@ -161,7 +161,7 @@ public class Container_Properties : MonoBehaviour
             if (Random.Range(1, 5) == 2)
                 if (PickUp_Name.Equals("C"))
                 {
-                    PickUp_Object.transform.localScale = new Vector3(1, 1, 1);
+                    PickUp_Object.transform.localScale = Vector3.one;
                     PickUp_Object.tag = "CoinLarge";
                 }
         }

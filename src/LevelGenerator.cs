@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using System.Linq;
 using UnityEngine.UI;
 
 /// <summary>
@@ -101,13 +100,11 @@ public class LevelGenerator : MonoBehaviour
     }
     void ReadFile()
     {
-        string AllLevelsParsed;
         //Load the asset 
-        TextAsset temp = (TextAsset)Resources.Load("Game_Levels", typeof(TextAsset));
-        AllLevelsParsed = temp.text;
+        TextAsset levelsAsset = (TextAsset)Resources.Load("Game_Levels", typeof(TextAsset));
         // One level per line, so the level index from PlayerPrefs is a line index; a trailing
         // newline in the resource adds an empty last entry that still counts toward totallevels.
-        AllLevelsText = AllLevelsParsed.Split('\n');
+        AllLevelsText = levelsAsset.text.Split('\n');
         PlayerPrefs.SetInt("totallevels", AllLevelsText.Length);
     } //ReadFile
 
@@ -135,7 +132,7 @@ public class LevelGenerator : MonoBehaviour
         AllLevelsText[LevelNumber].Trim();
         // Each entry has the form cat.num.x.y.z, e.g. "m.3.0.0.90" builds MediumHurdles[3] rotated
         // 90 degrees on z; missing parts stay 0.
-        string[] Hurdles = AllLevelsText[LevelNumber].Split(',').ToArray();
+        string[] Hurdles = AllLevelsText[LevelNumber].Split(',');
         
          for (int i = 0; i < Hurdles.Length; i++)
         {
@@ -281,9 +278,8 @@ public class LevelGenerator : MonoBehaviour
 
     void CreateEndPoint()
     {
-        GameObject tmp;
         // Subtracting -150 places the finish line 150 units above Startpos.
-        tmp = Instantiate(EndingLine, Startpos - new Vector3(0, -150, 0), Quaternion.identity);
+        GameObject tmp = Instantiate(EndingLine, Startpos - new Vector3(0, -150, 0), Quaternion.identity);
         generatedHurdles.Add(tmp);
         tmp.transform.SetParent(ParentPatch.transform, false);
 
@@ -359,7 +355,7 @@ public class LevelGenerator : MonoBehaviour
         if (parent == Tile2)
         {
             GameObject gmf= Instantiate(EndingLine, new Vector3(0, 1250, 0), Quaternion.identity);
-            gmf.transform.transform.SetParent(parent.transform, false);
+            gmf.transform.SetParent(parent.transform, false);
 
         }
         if (sqnc[freemodCounter].ToString()=="e")

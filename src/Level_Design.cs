@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
@@ -196,10 +195,10 @@ public class Level_Design : MonoBehaviour
                 break;
             // GAP and Rod lengths are parsed from the token; Rod is 22 per unit of bridge scale.
             case "GAP":
-                length = (float)GAP_Length[no];
+                length = GAP_Length[no];
                 break;
             case "Rod":
-                length = (float)GAP_Length[no];
+                length = GAP_Length[no];
                 break;
 
             case "Spiral_Large":
@@ -359,7 +358,7 @@ public class Level_Design : MonoBehaviour
             {
 
                 lines[i].Trim();
-                string[] line1 = lines[i].Split(',').ToArray();
+                string[] line1 = lines[i].Split(',');
                 int ls = line1.Length;
 
                 containerName_Length = ls;
@@ -480,7 +479,7 @@ public class Level_Design : MonoBehaviour
                                 }
                                 catch
                                 {
-                                    GAP_Length[j] = (int)22;
+                                    GAP_Length[j] = 22;
                                     bridge_Scale[j] = 1;
                                 }
 
@@ -545,8 +544,7 @@ public class Level_Design : MonoBehaviour
 
                     if (matchResult2.Success)
                     {
-                        string originalString = containerName[j];
-                        char[] chData = originalString.ToCharArray();
+                        char[] chData = containerName[j].ToCharArray();
                         // Fixed indices assume a four-char container name, and the pattern needs
                         // letters in the last part. Example: "C_SG_Brl_LM" gives "C_SG", "Brl",
                         // "LM".
@@ -580,7 +578,7 @@ public class Level_Design : MonoBehaviour
                 {
                     // Rod is stretched along Z by its bridge scale, matching its 22-per-unit
                     // length.
-                    con.gameObject.transform.localScale = new Vector3(1, 1, (float)gi.bridge_Scale);
+                    con.transform.localScale = new Vector3(1, 1, gi.bridge_Scale);
                 }
 
                 current_TrackLength += gi.cont_LengthFloat;

@@ -113,9 +113,7 @@ public class MyShare : MonoBehaviour
 
         AndroidJavaObject filesDir = context.Call<AndroidJavaObject>("getFilesDir");
         // Path one level above the app's internal files directory.
-        string filesDirPath = filesDir.Call<string>("getCanonicalPath") + "/" + "../SavedScreen.png";
-
-        return filesDirPath;
+        return filesDir.Call<string>("getCanonicalPath") + "/" + "../SavedScreen.png";
     }
 
     public string GetAndroidFriendlyCachePath()
@@ -127,8 +125,6 @@ public class MyShare : MonoBehaviour
 
         AndroidJavaObject cacheDir = context.Call<AndroidJavaObject>("getCacheDir");
         // Canonical path of the app's cache directory.
-        string cacheDirPath = cacheDir.Call<string>("getCanonicalPath");
-
-        return cacheDirPath;
+        return cacheDir.Call<string>("getCanonicalPath");
     }
 }

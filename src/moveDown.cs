@@ -48,7 +48,7 @@ public class moveDown : MonoBehaviour
         {
             // Moves at fixed step times frame count, so the actual speed on screen depends on
             // frame rate.
-            rct.transform.Translate(Vector3.down * Time.fixedDeltaTime * downSpeed);
+            rct.Translate(Vector3.down * Time.fixedDeltaTime * downSpeed);
             if (rct.localPosition.y <= DownLimit)
             {
                 // Moves up by UpliftVal instead of resetting to a set height, which keeps the gap
@@ -75,7 +75,7 @@ public class moveDown : MonoBehaviour
             // Random pick from the unused front part of this array, then swapped to the end so it
             // is not chosen again until the cycle resets.
             int h = Random.Range(0, interiorImgsEasy.Length - easyCounter);
-            interiorImg = Instantiate(interiorImgsEasy[h], new Vector3(0f, 0f, 0f), Quaternion.identity);
+            interiorImg = Instantiate(interiorImgsEasy[h], Vector3.zero, Quaternion.identity);
             interiorImg.transform.SetParent(EasyParent.transform, false);
             GameObject t = interiorImgsEasy[interiorImgsEasy.Length-easyCounter-1];
             interiorImgsEasy[interiorImgsEasy.Length-easyCounter-1] = interiorImgsEasy[h];
@@ -102,7 +102,7 @@ public class moveDown : MonoBehaviour
             }
 
             int h = Random.Range(0, interiorImgsMedium.Length - mediumCounter);
-            interiorImg = Instantiate(interiorImgsMedium[h], new Vector3(0f, 0f, 0f), Quaternion.identity);
+            interiorImg = Instantiate(interiorImgsMedium[h], Vector3.zero, Quaternion.identity);
             interiorImg.transform.SetParent(MediumParent.transform, false);
             GameObject t = interiorImgsMedium[interiorImgsMedium.Length - mediumCounter - 1];
             interiorImgsMedium[interiorImgsMedium.Length - mediumCounter - 1] = interiorImgsMedium[h];
@@ -128,7 +128,7 @@ public class moveDown : MonoBehaviour
             }
 
             int h = Random.Range(0, interiorImgsHard.Length - hardCounter);
-            interiorImg = Instantiate(interiorImgsHard[h], new Vector3(0f, 0f, 0f), Quaternion.identity);
+            interiorImg = Instantiate(interiorImgsHard[h], Vector3.zero, Quaternion.identity);
             interiorImg.transform.SetParent(HardParent.transform, false);
             GameObject t = interiorImgsHard[interiorImgsHard.Length - hardCounter - 1];
             interiorImgsHard[interiorImgsHard.Length - hardCounter - 1] = interiorImgsHard[h];

@@ -23,7 +23,7 @@ public class moveDown1 : MonoBehaviour
         {
             // Uses fixedDeltaTime instead of deltaTime, so the distance per frame is the same at
             // any frame rate.
-            rct.transform.Translate(Vector3.down * Time.fixedDeltaTime * 650);
+            rct.Translate(Vector3.down * Time.fixedDeltaTime * 650);
         }
         
     }
