@@ -8,7 +8,7 @@ public class BucketCont : MonoBehaviour {
 
     public Transform Bucket;
     public Transform wedge;
-    bool chk;
+    bool bucketMoved;
     // Use this for initialization
 
     public bool StaticPos;
@@ -37,25 +37,26 @@ public class BucketCont : MonoBehaviour {
                 inImgs[i].transform.localRotation = Quaternion.identity;
 
             }
-            // chk limits the bucket move to once per showing; it is cleared when the group hides.
-            if (!chk)
+            // bucketMoved limits the bucket move to once per showing; it is cleared when the group
+            // hides.
+            if (!bucketMoved)
             {
-                int posval;
+                int bucketX;
                 if (StaticPos)
                 {
-                    posval = Random.Range(-266, -268);
+                    bucketX = Random.Range(-266, -268);
                 }
                 else
                 {
-                    // Integer Range excludes the upper bound, so posval falls in -266 to 54.
-                    posval = Random.Range(-266, 55);
+                    // Integer Range excludes the upper bound, so bucketX falls in -266 to 54.
+                    bucketX = Random.Range(-266, 55);
                 }
                 
-                Bucket.localPosition = new Vector3(posval, Bucket.localPosition.y, Bucket.localPosition.z);
+                Bucket.localPosition = new Vector3(bucketX, Bucket.localPosition.y, Bucket.localPosition.z);
                 // The wedge stays 30 units left of the bucket, e.g. bucket at -100 puts the wedge
                 // at -130.
-                wedge.localPosition = new Vector3(posval-30, wedge.localPosition.y, wedge.localPosition.z);
-                chk = true;
+                wedge.localPosition = new Vector3(bucketX-30, wedge.localPosition.y, wedge.localPosition.z);
+                bucketMoved = true;
             }
                 
         }
@@ -65,7 +66,7 @@ public class BucketCont : MonoBehaviour {
             {
                 if (inImgs[i].activeInHierarchy)
                     inImgs[i].SetActive(false);
-                chk = false;
+                bucketMoved = false;
             }
         }
 

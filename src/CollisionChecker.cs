@@ -41,8 +41,8 @@ public class CollisionChecker : MonoBehaviour
     bool combo;
     DistanceCounter dc;
     int currentDis;
-    bool chk;
-    private CircleCollider2D bx;
+    bool comboPlaced;
+    private CircleCollider2D pwrCollider;
     public float catog;
 
     /// <summary>
@@ -65,14 +65,14 @@ public class CollisionChecker : MonoBehaviour
         dc.a = 0;
         currentDis = dc.a;
 
-        if (bx==null)
+        if (pwrCollider==null)
         {
             // The power pickup's collider is the CircleCollider2D on pwr, cached after the first
             // enable.
-            bx = pwr.gameObject.GetComponent<CircleCollider2D>();
+            pwrCollider = pwr.gameObject.GetComponent<CircleCollider2D>();
         }
 
-        bx.enabled = false;
+        pwrCollider.enabled = false;
 
         ScoreBoosteranim.Play("nofill");
 
@@ -89,17 +89,17 @@ public class CollisionChecker : MonoBehaviour
     private void LateUpdate()
     {
         // Places the next power pickup once distance passes currentDis + BoostDistance, e.g. 200 +
-        // 300 spawns it when a exceeds 500. chk keeps this to once until a boost ends or the kite
-        // dies.
+        // 300 spawns it when a exceeds 500. comboPlaced keeps this to once until a boost ends or the
+        // kite dies.
         if (dc.a>currentDis+BoostDistance)
         {
-            if (!chk)
+            if (!comboPlaced)
             {
                 if (!killed)
                 {
                     ReplaceCombo();
-                    chk = true;
-                    bx.enabled = true;
+                    comboPlaced = true;
+                    pwrCollider.enabled = true;
                 }
             }
         }
@@ -121,7 +121,7 @@ public class CollisionChecker : MonoBehaviour
             killed = true;
             powerRing.fillAmount = 0;
             pwr.localScale = Vector3.zero;
-            chk = false;
+            comboPlaced = false;
             self.Play("blink",-1,0f);
             // Gravity makes the dead kite fall.
             gameObject.GetComponent<Rigidbody2D>().gravityScale = 4;
@@ -349,7 +349,7 @@ void OnTriggerStay2D(Collider2D col)
             // The next pickup spawns BoostDistance beyond this point.
             currentDis = dc.a;
 
-            chk = false;
+            comboPlaced = false;
             TailEffect.SetActive(false);
             boostsound.Stop();
 
@@ -409,13 +409,13 @@ void OnTriggerStay2D(Collider2D col)
             pwr.localPosition = new Vector3(Random.Range(-350, 350), Screen.height*catog, 0);
             pwr.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
 
-            DG.Tweening.DOTweenAnimation f = pwr.GetComponent<DG.Tweening.DOTweenAnimation>();
-            f.endValueFloat = 0.35f;
-            f.tween.Kill();
-            if (f.isValid)
+            DG.Tweening.DOTweenAnimation pwrTween = pwr.GetComponent<DG.Tweening.DOTweenAnimation>();
+            pwrTween.endValueFloat = 0.35f;
+            pwrTween.tween.Kill();
+            if (pwrTween.isValid)
             {
-                f.CreateTween();
-                f.tween.Play();
+                pwrTween.CreateTween();
+                pwrTween.tween.Play();
             }
 
             // Stops any shrinking so the pickup can grow.
@@ -428,14 +428,14 @@ void OnTriggerStay2D(Collider2D col)
             pwr.localPosition = new Vector3(Random.Range(-350, 350), Screen.height * catog, 0);
             pwr.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
 
-            DG.Tweening.DOTweenAnimation f = pwr.GetComponent<DG.Tweening.DOTweenAnimation>();
+            DG.Tweening.DOTweenAnimation pwrTween = pwr.GetComponent<DG.Tweening.DOTweenAnimation>();
 
-            f.endValueFloat = 0.35f;
-            f.tween.Kill();
-            if (f.isValid)
+            pwrTween.endValueFloat = 0.35f;
+            pwrTween.tween.Kill();
+            if (pwrTween.isValid)
             {
-                f.CreateTween();
-                f.tween.Play();
+                pwrTween.CreateTween();
+                pwrTween.tween.Play();
             }
 
             StopCoroutine("dislarge");
@@ -458,7 +458,7 @@ void OnTriggerStay2D(Collider2D col)
         // Shrinks 0.1 per step with the collider kept off.
         while (pwr.localScale.x > 0)
         {
-            bx.enabled = false;
+            pwrCollider.enabled = false;
             pwr.localScale -= new Vector3(0.1f, 0.1f, 0.1f);
             yield return new WaitForSeconds(Time.deltaTime);
         }

@@ -21,8 +21,8 @@ public class ColourSwitcher : MonoBehaviour {
         while (true)
         {
             yield return new WaitForSeconds(10.5f);
-            int ra = Random.Range(0, clr.Length);
-            dtm.endValueColor = clr[ra];
+            int colourIndex = Random.Range(0, clr.Length);
+            dtm.endValueColor = clr[colourIndex];
             dtm.tween.Kill();
             if (dtm.isValid)
             {

@@ -15,7 +15,7 @@ public class DistanceCounter : MonoBehaviour
     public int scoreFactor;
     public GameObject Diamonds;
     private int HighScore;
-    private bool chk;
+    private bool beatBestPaid;
     public AudioClip mileStone;
 
     // Use this for initialization
@@ -34,7 +34,7 @@ public class DistanceCounter : MonoBehaviour
             PlayerPrefs.SetInt("HighScore", 0);
         HighScore = PlayerPrefs.GetInt("HighScore");
         // Lets the beat-the-best bonus be paid again in this run.
-        chk = false;
+        beatBestPaid = false;
 
 
     }//OnEnble
@@ -63,12 +63,12 @@ public class DistanceCounter : MonoBehaviour
             {
                 PlayerPrefs.SetInt("diamond", PlayerPrefs.GetInt("diamond") + 25);
             }
-            // The beat-the-best bonus of 15 diamonds is paid at most once per enable, because chk
-            // is reset only in OnEnable. It needs a stored best above 500 and no revive this run.
-            if (HighScore > 500 && a > HighScore && !chk && !gc.gameRevivedchk)
+            // The beat-the-best bonus of 15 diamonds is paid at most once per enable, because
+            // beatBestPaid is reset only in OnEnable. It needs a stored best above 500 and no revive this run.
+            if (HighScore > 500 && a > HighScore && !beatBestPaid && !gc.gameRevivedchk)
             {
                 PlayerPrefs.SetInt("diamond", PlayerPrefs.GetInt("diamond") + 15);
-                chk = true;
+                beatBestPaid = true;
             }
             // The else-if chain grants at most one unlock per tick. The stored "kiteNNp" flags
             // make each unlock happen once across all sessions.

@@ -35,14 +35,14 @@ public class MyShare : MonoBehaviour
         // The back buffer is read only after rendering of the frame completes.
         yield return new WaitForEndOfFrame();
 
-        Texture2D ss = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
-        ss.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
-        ss.Apply();
+        Texture2D screenshot = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
+        screenshot.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
+        screenshot.Apply();
 
         // Written one level above persistentDataPath. ShareSS attaches this same path, so a
         // capture must finish before sharing; until then filePath is null.
         filePath = Application.persistentDataPath + "/../SavedScreen.png";
-        File.WriteAllBytes(filePath, ss.EncodeToPNG());
+        File.WriteAllBytes(filePath, screenshot.EncodeToPNG());
 
         // The preview is decoded back from the saved PNG. LoadImage resizes the texture to the
         // image, which is screen-sized here.
@@ -50,7 +50,7 @@ public class MyShare : MonoBehaviour
         texture.LoadImage(File.ReadAllBytes(filePath));
         iconn.sprite = Sprite.Create(texture, new Rect(0f, 0f, Screen.width, Screen.height), new Vector2(0.5f, 0.5f));
 
-        Destroy(ss);
+        Destroy(screenshot);
     }
 
     public void cap()
