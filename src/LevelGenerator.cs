@@ -145,20 +145,20 @@ public class LevelGenerator : MonoBehaviour
 
             // int.Parse throws on a non-numeric or empty part, which ends the coroutine and leaves
             // the level without a finish line.
-            string[] cmp = Hurdles[i].Split('.');
-            for (int j = 0; j < cmp.Length; j++)
+            string[] parts = Hurdles[i].Split('.');
+            for (int j = 0; j < parts.Length; j++)
             {
-                cmp[j] = cmp[j].Trim();
-                if (cmp.Length > 0)
-                    cat = cmp[0];
-                if (cmp.Length > 1)
-                    num = int.Parse(cmp[1]);
-                if (cmp.Length > 2)
-                    x = int.Parse(cmp[2]);
-                if (cmp.Length > 3)
-                    y = int.Parse(cmp[3]);
-                if (cmp.Length > 4)
-                    z = int.Parse(cmp[4]);
+                parts[j] = parts[j].Trim();
+                if (parts.Length > 0)
+                    cat = parts[0];
+                if (parts.Length > 1)
+                    num = int.Parse(parts[1]);
+                if (parts.Length > 2)
+                    x = int.Parse(parts[2]);
+                if (parts.Length > 3)
+                    y = int.Parse(parts[3]);
+                if (parts.Length > 4)
+                    z = int.Parse(parts[4]);
             }
 
             CreateHurdle(cat, num, x, y, z);
@@ -191,79 +191,79 @@ public class LevelGenerator : MonoBehaviour
         switch (cat)
         {
             case "e":
-                GameObject tem;
+                GameObject hurdle;
                 // An out-of-range index falls back to entry 0; an empty array still throws.
                 if (num < EasyHurdles.Length && num >= 0)
                 {
-                    tem = Instantiate(EasyHurdles[num], Startpos, Quaternion.Euler(new Vector3(x, y, z)));
+                    hurdle = Instantiate(EasyHurdles[num], Startpos, Quaternion.Euler(new Vector3(x, y, z)));
                 }
                 else
                 {
-                    tem = Instantiate(EasyHurdles[0], Startpos, Quaternion.Euler(new Vector3(x, y, z)));
+                    hurdle = Instantiate(EasyHurdles[0], Startpos, Quaternion.Euler(new Vector3(x, y, z)));
                 }
 
-                generatedHurdles.Add(tem);
+                generatedHurdles.Add(hurdle);
                 // Each hurdle sits 1250 units above the previous one: the first at -2500, the
                 // second at -1250, the third at 0.
                 Startpos += new Vector3(0, 1250, 0);
 
-                // Setting Tem under LevelGenerator GameObject
+                // Setting hurdle under LevelGenerator GameObject
                 // We do this so that when we disable this object, the hurldes also get disabled.
-                tem.transform.SetParent(ParentPatch.transform, false);
+                hurdle.transform.SetParent(ParentPatch.transform, false);
                 // The activator sits 1860 below the advanced Startpos, so 610 below its own
                 // hurdle, e.g. hurdle at -2500, activator at -3110; it is given the hurdle through
                 // gmb.
-                GameObject gmb = Instantiate(Resources.Load("activator") as GameObject, Startpos - new Vector3(0, 1860, 0),
+                GameObject easyActivator = Instantiate(Resources.Load("activator") as GameObject, Startpos - new Vector3(0, 1860, 0),
                     Quaternion.Euler(new Vector3(x, y, z)));
-                generatedHurdles.Add(gmb);
-                gmb.transform.SetParent(ParentPatch.transform, false);
-                gmb.GetComponent<Hurdlesactivation>().gmb = tem;
+                generatedHurdles.Add(easyActivator);
+                easyActivator.transform.SetParent(ParentPatch.transform, false);
+                easyActivator.GetComponent<Hurdlesactivation>().gmb = hurdle;
                 break;
 
             case "m":
                 if (num < MediumHurdles.Length && num >= 0)
                 {
-                    tem = Instantiate(MediumHurdles[num], Startpos, Quaternion.Euler(new Vector3(x, y, z)));
+                    hurdle = Instantiate(MediumHurdles[num], Startpos, Quaternion.Euler(new Vector3(x, y, z)));
                 }
                 else
                 {
-                    tem = Instantiate(MediumHurdles[0], Startpos, Quaternion.Euler(new Vector3(x, y, z)));
+                    hurdle = Instantiate(MediumHurdles[0], Startpos, Quaternion.Euler(new Vector3(x, y, z)));
                 }
               
-                generatedHurdles.Add(tem);
+                generatedHurdles.Add(hurdle);
                 Startpos += new Vector3(0, 1250, 0);
 
-                // Setting Tem under LevelGenerator GameObject
+                // Setting hurdle under LevelGenerator GameObject
                 // We do this so that when we disable this object, the hurldes also get disabled.
-                tem.transform.SetParent(ParentPatch.transform, false);
-                GameObject gmb2 = Instantiate(Resources.Load("activator") as GameObject, Startpos - new Vector3(0, 1860, 0),
+                hurdle.transform.SetParent(ParentPatch.transform, false);
+                GameObject mediumActivator = Instantiate(Resources.Load("activator") as GameObject, Startpos - new Vector3(0, 1860, 0),
                     Quaternion.Euler(new Vector3(x, y, z)));
-                generatedHurdles.Add(gmb2);
-                gmb2.transform.SetParent(ParentPatch.transform, false);
-                gmb2.GetComponent<Hurdlesactivation>().gmb = tem;
+                generatedHurdles.Add(mediumActivator);
+                mediumActivator.transform.SetParent(ParentPatch.transform, false);
+                mediumActivator.GetComponent<Hurdlesactivation>().gmb = hurdle;
                 break;
 
             case "h":
                 if (num < HardHurdles.Length && num >= 0)
                 {
-                    tem = Instantiate(HardHurdles[num], Startpos, Quaternion.Euler(new Vector3(x, y, z)));
+                    hurdle = Instantiate(HardHurdles[num], Startpos, Quaternion.Euler(new Vector3(x, y, z)));
                 }
                 else
                 {
-                    tem = Instantiate(HardHurdles[0], Startpos, Quaternion.Euler(new Vector3(x, y, z)));
+                    hurdle = Instantiate(HardHurdles[0], Startpos, Quaternion.Euler(new Vector3(x, y, z)));
                 }
                 
-                generatedHurdles.Add(tem);
+                generatedHurdles.Add(hurdle);
                 Startpos += new Vector3(0, 1250, 0);
 
-                // Setting Tem under LevelGenerator GameObject
+                // Setting hurdle under LevelGenerator GameObject
                 // We do this so that when we disable this object, the hurldes also get disabled.
-                tem.transform.SetParent(ParentPatch.transform, false);
-                GameObject gmb3 = Instantiate(Resources.Load("activator") as GameObject, Startpos - new Vector3(0, 1860, 0),
+                hurdle.transform.SetParent(ParentPatch.transform, false);
+                GameObject hardActivator = Instantiate(Resources.Load("activator") as GameObject, Startpos - new Vector3(0, 1860, 0),
                     Quaternion.Euler(new Vector3(x, y, z)));
-                generatedHurdles.Add(gmb3);
-                gmb3.transform.SetParent(ParentPatch.transform, false);
-                gmb3.GetComponent<Hurdlesactivation>().gmb = tem;
+                generatedHurdles.Add(hardActivator);
+                hardActivator.transform.SetParent(ParentPatch.transform, false);
+                hardActivator.GetComponent<Hurdlesactivation>().gmb = hurdle;
                 break;
 
             // An unknown category creates nothing and does not advance Startpos, so the next
@@ -279,17 +279,17 @@ public class LevelGenerator : MonoBehaviour
     void CreateEndPoint()
     {
         // Subtracting -150 places the finish line 150 units above Startpos.
-        GameObject tmp = Instantiate(EndingLine, Startpos - new Vector3(0, -150, 0), Quaternion.identity);
-        generatedHurdles.Add(tmp);
-        tmp.transform.SetParent(ParentPatch.transform, false);
+        GameObject finishLine = Instantiate(EndingLine, Startpos - new Vector3(0, -150, 0), Quaternion.identity);
+        generatedHurdles.Add(finishLine);
+        finishLine.transform.SetParent(ParentPatch.transform, false);
 
     }
 
     void DestroyAllHurdles()
     {
-        foreach (GameObject tem in generatedHurdles)
+        foreach (GameObject hurdle in generatedHurdles)
         {
-            Destroy(tem);
+            Destroy(hurdle);
         }
     }
 
@@ -354,27 +354,27 @@ public class LevelGenerator : MonoBehaviour
         // Only Tile2 gets a finish line, placed 1250 units up inside the tile.
         if (parent == Tile2)
         {
-            GameObject gmf= Instantiate(EndingLine, new Vector3(0, 1250, 0), Quaternion.identity);
-            gmf.transform.SetParent(parent.transform, false);
+            GameObject finishLine= Instantiate(EndingLine, new Vector3(0, 1250, 0), Quaternion.identity);
+            finishLine.transform.SetParent(parent.transform, false);
 
         }
         if (sqnc[freemodCounter].ToString()=="e")
         {
-            GameObject temp = Instantiate(GetEasyHurdle(), Vector3.zero, Quaternion.identity);
-            temp.transform.SetParent(parent.transform, false);
-            temp.SetActive(true);
+            GameObject hurdle = Instantiate(GetEasyHurdle(), Vector3.zero, Quaternion.identity);
+            hurdle.transform.SetParent(parent.transform, false);
+            hurdle.SetActive(true);
         }
         else if (sqnc[freemodCounter].ToString() == "m")
         {
-            GameObject temp = Instantiate(GetMediumHurdle(), Vector3.zero, Quaternion.identity);
-            temp.transform.SetParent(parent.transform, false);
-            temp.SetActive(true);
+            GameObject hurdle = Instantiate(GetMediumHurdle(), Vector3.zero, Quaternion.identity);
+            hurdle.transform.SetParent(parent.transform, false);
+            hurdle.SetActive(true);
         }
         else if (sqnc[freemodCounter].ToString() == "h")
         {
-            GameObject temp = Instantiate(GetHardHurdle(), Vector3.zero, Quaternion.identity);
-            temp.transform.SetParent(parent.transform, false);
-            temp.SetActive(true);
+            GameObject hurdle = Instantiate(GetHardHurdle(), Vector3.zero, Quaternion.identity);
+            hurdle.transform.SetParent(parent.transform, false);
+            hurdle.SetActive(true);
         }
 
         // A character other than e, m or h leaves the tile empty but still uses up one step of the
