@@ -345,7 +345,7 @@ public class Level_Design : MonoBehaviour
 
 
         // Regex.Match is unanchored, so these patterns can match anywhere inside a token.
-        string value1 = @"[a-zA-z]+_[a-zA-z]+_[a-zA-z]+(\d+)";
+        string pickupValue = @"[a-zA-z]+_[a-zA-z]+_[a-zA-z]+(\d+)";
         string hurdleValue = @"[a-zA-z]+_[a-zA-z]+(\d)_[a-zA-z]+(\d+)";
         string rodbridge = @"[a-zA-z]+_(\d+)";
         string rodbridgecoinvalue = @"[a-zA-z]+_(\d+)_[a-zA-z]+(\d+)";
@@ -358,8 +358,8 @@ public class Level_Design : MonoBehaviour
             {
 
                 lines[i].Trim();
-                string[] line1 = lines[i].Split(',');
-                int ls = line1.Length;
+                string[] tokens = lines[i].Split(',');
+                int ls = tokens.Length;
 
                 containerName_Length = ls;
                 containerName = new string[containerName_Length];
@@ -375,8 +375,8 @@ public class Level_Design : MonoBehaviour
                 for (int j = 0; j < ls; j++)
                 {
                     // Trim also strips a trailing '\r' when the resource has Windows line endings.
-                    containerName[j] = line1[j].Trim();
-                    char[] charArray = line1[j].Trim().ToCharArray();
+                    containerName[j] = tokens[j].Trim();
+                    char[] charArray = tokens[j].Trim().ToCharArray();
                     int chLen = charArray.Length;                   
 
                     // Pickup suffix: '&', position char, name char, one-digit value. Example:
@@ -394,10 +394,10 @@ public class Level_Design : MonoBehaviour
                         }
 
                         containerName[j] = temCharArr;
-                        line1[j] = temCharArr;
+                        tokens[j] = temCharArr;
                         // Re-read so the SP check below sees the name with the pickup suffix
                         // removed.
-                        charArray = line1[j].Trim().ToCharArray();
+                        charArray = tokens[j].Trim().ToCharArray();
                         chLen = charArray.Length;
                     }
                     else if (chLen > 7 && charArray[chLen - 7].ToString().Equals("&"))
@@ -412,10 +412,10 @@ public class Level_Design : MonoBehaviour
                         }
 
                         containerName[j] = temCharArr;
-                        line1[j] = temCharArr;
+                        tokens[j] = temCharArr;
                         // Re-read so the SP check below sees the name with the breakable suffix
                         // removed.
-                        charArray = line1[j].Trim().ToCharArray();
+                        charArray = tokens[j].Trim().ToCharArray();
                         chLen = charArray.Length;
                     }
                     // Speed suffix: separator, "SP", one digit. Example: "C_Blade1_SP3" gives
@@ -431,14 +431,14 @@ public class Level_Design : MonoBehaviour
                         }
 
                         containerName[j] = temCharArr;
-                        line1[j] = temCharArr;
+                        tokens[j] = temCharArr;
                     }
 
                     // Any word_digits token matches, but only GAP and Rod prefixes are acted on.
                     Match match1 = Regex.Match(containerName[j], rodbridge, RegexOptions.IgnoreCase);
                     if (match1.Success)
                     {
-                        char[] charArray1 = line1[j].Trim().ToCharArray();
+                        char[] charArray1 = tokens[j].Trim().ToCharArray();
                         try
                         {
                             // A token too short for these fixed indices throws, and the name is
@@ -492,7 +492,7 @@ public class Level_Design : MonoBehaviour
                         }
                     }
 
-                    Match matchResult = Regex.Match(containerName[j], value1, RegexOptions.IgnoreCase);
+                    Match matchResult = Regex.Match(containerName[j], pickupValue, RegexOptions.IgnoreCase);
 
                     if (matchResult.Success)
                     {
