@@ -64,7 +64,8 @@ public class DistanceCounter : MonoBehaviour
                 PlayerPrefs.SetInt("diamond", PlayerPrefs.GetInt("diamond") + 25);
             }
             // The beat-the-best bonus of 15 diamonds is paid at most once per enable, because
-            // beatBestPaid is reset only in OnEnable. It needs a stored best above 500 and no revive this run.
+            // beatBestPaid is reset only in OnEnable. It needs a stored best above 500 and no
+            // revive this run.
             if (HighScore > 500 && a > HighScore && !beatBestPaid && !gc.gameRevivedchk)
             {
                 PlayerPrefs.SetInt("diamond", PlayerPrefs.GetInt("diamond") + 15);
